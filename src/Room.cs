@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Room : MonoBehaviour
+{
+    public Door firstDoor;
+}
