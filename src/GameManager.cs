@@ -87,12 +87,14 @@ public class GameManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // lastDoor is the exit of the last school room built, so the bell rings once per day when
-        // that exit opens.
+        // lastDoor is the exit of the last school room built, so when that exit opens the bell
+        // rings once per day, the level is complete and the next day's level is laid after it.
         if (!playedBell && lastDoor.open)
         {
             bell.Play();
             playedBell = true;
+            levelComplete = true;
+            GenerateLevel();
         }
     }
 
