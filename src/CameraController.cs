@@ -21,6 +21,9 @@ public class CameraController : MonoBehaviour
     // Update is called once per frame
     private void Update()
     {
+        if (!Player.instance)
+            return;
+
         if (scroll)
         {
             // Moves right at scrollSpeed units per second regardless of frame rate.

@@ -22,8 +22,7 @@ public class Door : MonoBehaviour
 
     public void OpenDoor()
     {
-        // An open-once door ignores further open calls once it is open; open is never set back to
-        // false here.
+        // An open-once door ignores further open calls until it is closed.
         if (openOnceDoor && open)
             return;
 
@@ -41,12 +40,14 @@ public class Door : MonoBehaviour
         if (bellRing != null)
             bellRing.Play(1);
 
+        open = false;
         collider.enabled = true;
         GetComponent<SpriteRenderer>().sprite = closedSprite;
     }
 
     public void CloseDoorNoSound()
     {
+        open = false;
         collider.enabled = true;
         GetComponent<SpriteRenderer>().sprite = closedSprite;
     }

@@ -8,6 +8,9 @@ public class Kiss : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        if (!Player.instance)
+            return;
+
         // The vector points from the player to this object, so negating it steers toward the
         // player.
         Vector2 target = this.transform.position - Player.instance.transform.position;

@@ -45,7 +45,7 @@ public class CameraTests : GameTest
     }
 
     [Fact]
-    public void DoorsCloseQuietlyAndAnOpenOnceDoorStaysAsItIs()
+    public void DoorsCloseQuietlyAndOpenAgainOnceClosed()
     {
         Load("MainGame");
         var door = Engine.All<Door>()[1];
@@ -60,8 +60,7 @@ public class CameraTests : GameTest
         Assert.False(Game.doorClose.isPlaying);
         Assert.True(Game.bell.isPlaying);
         door.OpenDoor();
-        Assert.True(door.GetComponent<BoxCollider2D>().enabled);
-        Assert.Same(door.closedSprite, door.GetComponent<SpriteRenderer>().sprite);
+        Assert.False(door.GetComponent<BoxCollider2D>().enabled);
     }
 
     [Fact]
