@@ -227,24 +227,24 @@ public class GameManager : MonoBehaviour
 
     public void GenerateStartRoad()
     {
-        GameObject room = Instantiate(StartRoad, new Vector2(currentOffset, 0), Quaternion.identity);
+        Instantiate(StartRoad, new Vector2(currentOffset, 0), Quaternion.identity);
 
         currentOffset += roadOffset;
     }
 
     public void GenerateEndRoad()
     {
-        GameObject room = Instantiate(EndRoad, new Vector2(currentOffset, 0), Quaternion.identity);
+        Instantiate(EndRoad, new Vector2(currentOffset, 0), Quaternion.identity);
 
         currentOffset += roadOffset;
     }
 
     public void GenerateClassroom()
     {
-        GameObject door = Instantiate(Classroom, new Vector2(currentOffset, 0), Quaternion.identity);
+        GameObject room = Instantiate(Classroom, new Vector2(currentOffset, 0), Quaternion.identity);
 
         // Index 1 is taken as the room's exit door. The prefab needs at least two Door children.
-        lastDoor = door.GetComponentsInChildren<Door>()[1];
+        lastDoor = room.GetComponentsInChildren<Door>()[1];
 
         // The fixed enemies sit at 1/5 to 4/5 of the room width. With an offset of 32 that is 6.4,
         // 12.8, 19.2 and 25.6.
@@ -282,9 +282,9 @@ public class GameManager : MonoBehaviour
 
     public void GenerateHallway()
     {
-        GameObject door = Instantiate(Hallway, new Vector2(currentOffset, 0), Quaternion.identity);
+        GameObject room = Instantiate(Hallway, new Vector2(currentOffset, 0), Quaternion.identity);
 
-        lastDoor = door.GetComponentsInChildren<Door>()[1];
+        lastDoor = room.GetComponentsInChildren<Door>()[1];
 
         Instantiate(PatrolEnemy, new Vector2(currentOffset + 1 * hallwayOffset / 5, 0), Quaternion.identity);
         Instantiate(ChaseEnemy, new Vector2(currentOffset + 2 * hallwayOffset / 5, 0), Quaternion.identity);
@@ -311,9 +311,9 @@ public class GameManager : MonoBehaviour
 
     public void GenerateCafeteria()
     {
-        GameObject door = Instantiate(Cafeteria, new Vector2(currentOffset, 0), Quaternion.identity);
+        GameObject room = Instantiate(Cafeteria, new Vector2(currentOffset, 0), Quaternion.identity);
 
-        lastDoor = door.GetComponentsInChildren<Door>()[1];
+        lastDoor = room.GetComponentsInChildren<Door>()[1];
 
         Instantiate(ProjectileEnemy, new Vector2(currentOffset + 1 * cafeteriaOffset / 5, 0), Quaternion.identity);
         Instantiate(ChaseEnemy, new Vector2(currentOffset + 2 * cafeteriaOffset / 5, 0), Quaternion.identity);
@@ -342,9 +342,9 @@ public class GameManager : MonoBehaviour
 
     public void GenerateGym()
     {
-        GameObject door = Instantiate(Gym, new Vector2(currentOffset, 0), Quaternion.identity);
+        GameObject room = Instantiate(Gym, new Vector2(currentOffset, 0), Quaternion.identity);
 
-        lastDoor = door.GetComponentsInChildren<Door>()[1];
+        lastDoor = room.GetComponentsInChildren<Door>()[1];
 
         Instantiate(ProjectileEnemy, new Vector2(currentOffset + 1 * gymOffset / 5, 0), Quaternion.identity);
         Instantiate(PatrolEnemy, new Vector2(currentOffset + 2 * gymOffset / 5, 0), Quaternion.identity);
@@ -373,9 +373,9 @@ public class GameManager : MonoBehaviour
 
     public void GeneratePrincipalOffice()
     {
-        GameObject door = Instantiate(PrincipalOffice, new Vector2(currentOffset, 0), Quaternion.identity);
+        GameObject room = Instantiate(PrincipalOffice, new Vector2(currentOffset, 0), Quaternion.identity);
 
-        lastDoor = door.GetComponentsInChildren<Door>()[1];
+        lastDoor = room.GetComponentsInChildren<Door>()[1];
 
         // This room gets only the single Principle enemy and no scaled extras.
         Instantiate(Principle, new Vector2(currentOffset + 4 * principalOfficeOffset / 5, 0), Quaternion.identity);
