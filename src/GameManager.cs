@@ -254,8 +254,8 @@ public class GameManager : MonoBehaviour
         Instantiate(ProjectileEnemy, new Vector2(currentOffset + 4 * classroomOffset / 5, 0), Quaternion.identity);
         // About day / 2 extra enemies, capped at 8. Day 4 gives 2, and the cap is reached around
         // day 16 to 18.
-        int numSoosies = Mathf.Clamp(Mathf.RoundToInt(instance.day / Random.Range(1.8f, 2.2f)), 0, 8);
-        for (int i = 0; i < numSoosies; i++)
+        int numExtraEnemies = Mathf.Clamp(Mathf.RoundToInt(instance.day / Random.Range(1.8f, 2.2f)), 0, 8);
+        for (int i = 0; i < numExtraEnemies; i++)
         {
             // Each branch draws a new Random.value. The split here is about 16% Soosy, 28% chase,
             // 19% patrol and 38% projectile.
@@ -291,8 +291,8 @@ public class GameManager : MonoBehaviour
         Instantiate(PatrolEnemy, new Vector2(currentOffset + 3 * hallwayOffset / 5, 0), Quaternion.identity);
         Instantiate(Soosy, new Vector2(currentOffset + 4 * hallwayOffset / 5, 0), Quaternion.identity);
 
-        int numSoosies = Mathf.Clamp(Mathf.RoundToInt(instance.day / Random.Range(1.8f, 2.2f)), 0, 8);
-        for (int i = 0; i < numSoosies; i++)
+        int numExtraEnemies = Mathf.Clamp(Mathf.RoundToInt(instance.day / Random.Range(1.8f, 2.2f)), 0, 8);
+        for (int i = 0; i < numExtraEnemies; i++)
         {
             if (Random.value < 0.16f)
             {
@@ -320,8 +320,8 @@ public class GameManager : MonoBehaviour
         Instantiate(ProjectileEnemy, new Vector2(currentOffset + 3 * cafeteriaOffset / 5, 0), Quaternion.identity);
         Instantiate(ProjectileEnemy, new Vector2(currentOffset + 4 * cafeteriaOffset / 5, 0), Quaternion.identity);
 
-        int numSoosies = Mathf.Clamp(Mathf.RoundToInt(instance.day / Random.Range(1.8f, 2.2f)), 0, 8);
-        for (int i = 0; i < numSoosies; i++)
+        int numExtraEnemies = Mathf.Clamp(Mathf.RoundToInt(instance.day / Random.Range(1.8f, 2.2f)), 0, 8);
+        for (int i = 0; i < numExtraEnemies; i++)
         {
             if (Random.value < 0.16f)
             {
@@ -351,8 +351,8 @@ public class GameManager : MonoBehaviour
         Instantiate(Soosy, new Vector2(currentOffset + 3 * gymOffset / 5, 0), Quaternion.identity);
         Instantiate(ProjectileEnemy, new Vector2(currentOffset + 4 * gymOffset / 5, 0), Quaternion.identity);
 
-        int numSoosies = Mathf.Clamp(Mathf.RoundToInt(instance.day / Random.Range(1.8f, 2.2f)), 0, 8);
-        for (int i = 0; i < numSoosies; i++)
+        int numExtraEnemies = Mathf.Clamp(Mathf.RoundToInt(instance.day / Random.Range(1.8f, 2.2f)), 0, 8);
+        for (int i = 0; i < numExtraEnemies; i++)
         {
              if (Random.value < 0.16f)
             {
