@@ -24,10 +24,10 @@ public class Principle : Enemy
         // any distance to the left.
         if (distToPlayer.x < 24f && shootTimer < 0)
         {
-            var apple = Instantiate(reportCard, transform.position + 2 * Vector3.up, Quaternion.identity);
+            var shot = Instantiate(reportCard, transform.position + 2 * Vector3.up, Quaternion.identity);
             // Shots always fly left regardless of where the player is.
-            apple.GetComponent<Rigidbody2D>().velocity = new Vector2(-reportCardMoveSpeed, 0);
-            Destroy(apple, 3.5f);
+            shot.GetComponent<Rigidbody2D>().velocity = new Vector2(-reportCardMoveSpeed, 0);
+            Destroy(shot, 3.5f);
             // Next shot comes after 0.85 to 1.2 seconds with the defaults.
             shootTimer = shootCooldown + Random.Range(-0.15f, 0.2f);
         }

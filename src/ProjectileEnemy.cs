@@ -28,12 +28,12 @@ public class ProjectileEnemy : Enemy
         // Signed x check, so a player far to the left never prevents shooting.
         if (distToPlayer.x < 24f && shootTimer < 0)
         {
-            var apple = Instantiate(projectile, transform.position + 2 * Vector3.up, Quaternion.identity);
+            var shot = Instantiate(projectile, transform.position + 2 * Vector3.up, Quaternion.identity);
             // Direction from enemy to player; the projectile is aimed from the enemy's centre, not
             // its spawn point.
             Vector2 norm = transform.position - Player.instance.transform.position;
-            apple.GetComponent<Rigidbody2D>().velocity = -norm.normalized * projectileMovespeed;
-            Destroy(apple, 3f);
+            shot.GetComponent<Rigidbody2D>().velocity = -norm.normalized * projectileMovespeed;
+            Destroy(shot, 3f);
             shootTimer = shootCooldown;
         }
     }
