@@ -207,8 +207,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public IEnumerator FullHealth()
     {
-        int numPizzasToFull = Player.instance.health;
-        for (int i = numPizzasToFull; i < 5; i++)
+        for (int i = Player.instance.health; i < 5; i++)
         {
             Player.instance.health++;
             AddHealth();
